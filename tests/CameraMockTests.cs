@@ -2,6 +2,7 @@ using EDSDKLib.API.Base;
 using EOSDigital.API;
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -50,7 +51,12 @@ public sealed class CameraMockTests : IClassFixture<FramesFixture>, IDisposable
   private static ConcurrentQueue<byte[]> Record(ICamera camera)
   {
     var frames = new ConcurrentQueue<byte[]>();
-    camera.LiveViewUpdated += (sender, img) => frames.Enqueue(((MemoryStream)img).ToArray());
+    camera.LiveViewUpdated += (sender, img) =>
+    {
+      var frame = new MemoryStream();
+      img.CopyTo(frame);
+      frames.Enqueue(frame.ToArray());
+    };
     return frames;
   }
 
@@ -64,12 +70,44 @@ public sealed class CameraMockTests : IClassFixture<FramesFixture>, IDisposable
   }
 
   [Fact]
-  public void OpenSessionOpensIt()
+  public void OpenSessionOpensItAndCloseSessionClosesIt()
   {
     ICamera camera = Camera();
     camera.OpenSession();
     camera.OpenSession();
     Assert.True(camera.SessionOpen);
+
+    ConcurrentQueue<byte[]> frames = Record(camera);
+    camera.StartLiveView();
+    Assert.True(SpinWait.SpinUntil(() => !frames.IsEmpty, 5000));
+    camera.CloseSession();
+    Assert.False(camera.SessionOpen);
+    Thread.Sleep(150);
+    int count = frames.Count;
+    Thread.Sleep(300);
+    Assert.Equal(count, frames.Count);
+    camera.StopLiveView();
+  }
+
+  [Fact]
+  public void TakePhotoDownloadsAFrameIntoTheGivenDirectory()
+  {
+    ICamera camera = Camera();
+    byte[][] expected = _frames.FrameBytes();
+    string photos = Directory.CreateDirectory(Path.Combine(_frames.Root, "photos")).FullName;
+    var downloaded = new List<byte[]>();
+    camera.DownloadReady += (sender, info) =>
+    {
+      Assert.Contains(info.FileName, Directory.GetFiles(_frames.Frames).Select(Path.GetFileName));
+      sender.DownloadFile(info, photos);
+      downloaded.Add(File.ReadAllBytes(Path.Combine(photos, info.FileName)));
+    };
+    for (int i = 0; i < 40; i++)
+      camera.TakePhoto();
+
+    Assert.All(downloaded, photo => Assert.Contains(photo, expected));
+    Assert.Contains(expected[0], downloaded);
+    Assert.Equal(expected, _frames.FrameBytes());
   }
 
   [Fact]

@@ -92,7 +92,7 @@ namespace EDSDKLib.API.Base
     {
       File.WriteAllBytes(
             Path.Combine(directory, Info.FileName),
-            File.ReadAllBytes(this.mockImageFiles[new Random().Next(1, this.mockImageFiles.Count)].FullName)
+            File.ReadAllBytes(this.mockImageFiles[new Random().Next(this.mockImageFiles.Count)].FullName)
             );
       return;
     }
@@ -107,11 +107,12 @@ namespace EDSDKLib.API.Base
       Task.Run(async () =>
       {
         // The loop ends when StopLiveView cancels the token. It also ends when SessionOpen is
-        // false, and CloseSession never clears that flag.
+        // false, which CloseSession sets.
         while (this.SessionOpen && !token.IsCancellationRequested)
         {
-          // The same MemoryStream objects are sent on every pass. Their positions are not reset
-          // here, so a handler that reads a stream leaves it at its end for the next round.
+          // The same MemoryStream objects are sent on every pass, so each is rewound first: a
+          // handler that read it in the last round still gets the whole frame.
+          _mockImages[loop].Position = 0;
           this.LiveViewUpdated?.Invoke(this, _mockImages[loop]);
           // A 75 ms delay gives roughly 13 frames per second.
           await Task.Delay(75);
@@ -136,10 +137,9 @@ namespace EDSDKLib.API.Base
     public void TakePhoto()
     {
       Random rnd = new Random();
-      // Here FileName is a full path, and every file can be picked, index 0 included. DownloadFile
-      // combines this name with its directory, and Path.Combine returns the second part unchanged
-      // when it is rooted.
-      this.DownloadReady?.Invoke(this, new DownloadInfoMock { FileName = this.mockImageFiles[rnd.Next(this.mockImageFiles.Count)].FullName ?? "" });
+      // FileName is the file's name alone, so DownloadFile writes into its directory. Every file
+      // can be picked, index 0 included.
+      this.DownloadReady?.Invoke(this, new DownloadInfoMock { FileName = this.mockImageFiles[rnd.Next(this.mockImageFiles.Count)].Name ?? "" });
       return;
     }
 
@@ -147,6 +147,7 @@ namespace EDSDKLib.API.Base
 
     public void CloseSession()
     {
+      SessionOpen = false;
       return;
     }
 

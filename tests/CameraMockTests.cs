@@ -60,6 +60,16 @@ public sealed class CameraMockTests : IClassFixture<FramesFixture>, IDisposable
     return frames;
   }
 
+  // Lets a frame that was already being raised finish, then checks that no other one comes.
+  private static int AssertNoMoreFrames(ConcurrentQueue<byte[]> frames)
+  {
+    Thread.Sleep(150);
+    int count = frames.Count;
+    Thread.Sleep(300);
+    Assert.Equal(count, frames.Count);
+    return count;
+  }
+
   [Fact]
   public void GetCameraListFindsTheMockCamera()
   {
@@ -82,10 +92,7 @@ public sealed class CameraMockTests : IClassFixture<FramesFixture>, IDisposable
     Assert.True(SpinWait.SpinUntil(() => !frames.IsEmpty, 5000));
     camera.CloseSession();
     Assert.False(camera.SessionOpen);
-    Thread.Sleep(150);
-    int count = frames.Count;
-    Thread.Sleep(300);
-    Assert.Equal(count, frames.Count);
+    AssertNoMoreFrames(frames);
     camera.StopLiveView();
   }
 
@@ -95,10 +102,11 @@ public sealed class CameraMockTests : IClassFixture<FramesFixture>, IDisposable
     ICamera camera = Camera();
     byte[][] expected = _frames.FrameBytes();
     string photos = Directory.CreateDirectory(Path.Combine(_frames.Root, "photos")).FullName;
+    string[] names = Directory.GetFiles(_frames.Frames).Select(Path.GetFileName).ToArray();
     var downloaded = new List<byte[]>();
     camera.DownloadReady += (sender, info) =>
     {
-      Assert.Contains(info.FileName, Directory.GetFiles(_frames.Frames).Select(Path.GetFileName));
+      Assert.Contains(info.FileName, names);
       sender.DownloadFile(info, photos);
       downloaded.Add(File.ReadAllBytes(Path.Combine(photos, info.FileName)));
     };
@@ -122,10 +130,7 @@ public sealed class CameraMockTests : IClassFixture<FramesFixture>, IDisposable
     camera.StartLiveView();
     Assert.True(SpinWait.SpinUntil(() => frames.Count >= 5, 5000));
     camera.StopLiveView();
-    Thread.Sleep(150);
-    int count = frames.Count;
-    Thread.Sleep(300);
-    Assert.Equal(count, frames.Count);
+    int count = AssertNoMoreFrames(frames);
     byte[][] expected = _frames.FrameBytes();
     Assert.Equal(Enumerable.Range(0, 5).Select(i => expected[i % 3]), frames.Take(5));
     Assert.Empty(none);

@@ -67,7 +67,7 @@ namespace EDSDKLib.API.Base
     public bool SessionOpen { get; private set; } = false;
     public bool IsDisposed { get; }
     public string PortName { get; }
-    public bool IsLiveViewOn { get; }
+    public bool IsLiveViewOn { get; private set; }
 
     public bool IsRecordAvailable { get; }
 
@@ -101,8 +101,11 @@ namespace EDSDKLib.API.Base
     {
       int loop = 0;
       // A fresh token source is created on each start so that a source cancelled by StopLiveView
-      // cannot end the new loop at once. The old source is not disposed.
+      // cannot end the new loop at once. The old source is cancelled first, so a loop left running
+      // by an earlier start ends. It is not disposed.
+      this._tokenSource.Cancel();
       this._tokenSource = new CancellationTokenSource();
+      this.IsLiveViewOn = true;
       CancellationToken token = this._tokenSource.Token;
       Task.Run(async () =>
       {
@@ -131,6 +134,7 @@ namespace EDSDKLib.API.Base
       // Only signals cancellation. A frame that is already running may still be raised after this
       // call returns.
       this._tokenSource.Cancel();
+      this.IsLiveViewOn = false;
       return;
     }
 
@@ -148,6 +152,7 @@ namespace EDSDKLib.API.Base
     public void CloseSession()
     {
       SessionOpen = false;
+      IsLiveViewOn = false;
       return;
     }
 

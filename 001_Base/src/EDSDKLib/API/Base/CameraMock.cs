@@ -131,8 +131,8 @@ namespace EDSDKLib.API.Base
 
     public void StopLiveView(bool LVOff = true)
     {
-      // Only signals cancellation. A frame that is already running may still be raised after this
-      // call returns.
+      // Signals cancellation and clears IsLiveViewOn without waiting for the loop, so a frame that
+      // is already running may still be raised after this call returns.
       this._tokenSource.Cancel();
       this.IsLiveViewOn = false;
       return;

@@ -31,10 +31,10 @@ namespace EDSDKLib.API.Base
       string path = Path.Combine(dir.Parent.Parent.Parent.Parent.FullName, "CameraMockFrames");
       // Every file in the folder is loaded with no filter on its extension, and each one becomes
       // both a download source and a preview frame.
-      foreach (string i in Directory.GetFiles(path))
+      foreach (string file in Directory.GetFiles(path))
       {
-        this.mockImageFiles.Add(new FileInfo(i));
-        _mockImages.Add(new MemoryStream(File.ReadAllBytes(i)));
+        this.mockImageFiles.Add(new FileInfo(file));
+        _mockImages.Add(new MemoryStream(File.ReadAllBytes(file)));
       }
     }
 
@@ -99,7 +99,7 @@ namespace EDSDKLib.API.Base
 
     public void StartLiveView()
     {
-      int loop = 0;
+      int frame = 0;
       // A fresh token source is created on each start so that a source cancelled by StopLiveView
       // cannot end the new loop at once. The old source is cancelled first, so a loop left running
       // by an earlier start ends. It is not disposed.
@@ -115,15 +115,15 @@ namespace EDSDKLib.API.Base
         {
           // The same MemoryStream objects are sent on every pass, so each is rewound first: a
           // handler that read it in the last round still gets the whole frame.
-          _mockImages[loop].Position = 0;
-          this.LiveViewUpdated?.Invoke(this, _mockImages[loop]);
+          _mockImages[frame].Position = 0;
+          this.LiveViewUpdated?.Invoke(this, _mockImages[frame]);
           // A 75 ms delay gives roughly 13 frames per second.
           await Task.Delay(75);
-          loop++;
+          frame++;
           // Wraps at this instance's file count. For example, with 4 files the frames go 0,1,2,3,0
           // and so on.
-          if (loop == this.mockImageFiles.Count)
-            loop = 0;
+          if (frame == this.mockImageFiles.Count)
+            frame = 0;
         }
       }, token);
       return;
@@ -186,7 +186,7 @@ namespace EDSDKLib.API.Base
       throw new NotImplementedException();
     }
 
-    public System.IO.Stream DownloadFile(IDownloadInfo Info)
+    public Stream DownloadFile(IDownloadInfo Info)
     {
       throw new NotImplementedException();
     }
